@@ -109,6 +109,7 @@ public class BreathingTech : MonoBehaviour
     public void Breathing()
     {
         i = 0;
+        success = false;
         scriptHolder.GetComponent<GlobalVars>().EventName = "breathing";
         guideRing.SetActive(true);
         playerRing.GetComponent<Image>().enabled = true;

@@ -1,5 +1,5 @@
 /*
- * Starts the walk exercise once, on a Submit press while dialogue is in progress and dialScript.i
+ * Starts the walk exercise once, on a Submit press once dialogue is not in progress and dialScript.i
  * equals 6, ignoring presses made while the pointer is over UI.
  */
 using UnityEngine;
@@ -23,7 +23,7 @@ public class SceneEightEvents : MonoBehaviour
 
     void Update()
     {
-        if (dialScript.inProgress && toggle == true)
+        if (!dialScript.inProgress && toggle == true)
         {
             if (dialScript.i == 6 && Input.GetButtonDown("Submit"))
             {
