@@ -2,7 +2,8 @@
  * Stand-in for the Unity engine (UnityEngine with its UI, Audio, SceneManagement and EventSystems
  * parts). Unity is not on this machine and no registry serves it, so this is a plain stand-in, not
  * the engine: only the members the game's scripts use, plus what a host needs to build a scene and
- * run frames (Engine, GameObject's constructor and AddComponent, Transform.SetParent, Input.Press).
+ * run frames (Engine, GameObject's constructor with its parent, AddComponent, Input.Press and Release,
+ * Button.onClick, EventSystem.pointerOverUI, Animator.exits).
  * It draws nothing. A frame is 0.02 s of game time and runs Start, FixedUpdate, Update, then the
  * coroutines, as Unity's player loop does.
  */
@@ -33,7 +34,7 @@ namespace UnityEngine
         public void StartCoroutine(string methodName)
         {
             MethodInfo method = GetType().GetMethod(methodName, Engine.Flags, Type.EmptyTypes);
-            Engine.Start(this, (IEnumerator)method.Invoke(this, null));
+            Engine.Start((IEnumerator)method.Invoke(this, null));
         }
     }
 
@@ -82,7 +83,7 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
-        public void SetParent(Transform newParent)
+        internal void SetParent(Transform newParent)
         {
             parent?.children.Remove(this);
             parent = newParent;
@@ -210,7 +211,6 @@ namespace UnityEngine
 
         class Routine
         {
-            public MonoBehaviour owner;
             public IEnumerator steps;
             public double wakeAt;
             public long steppedIn;
@@ -225,9 +225,9 @@ namespace UnityEngine
             buildScene(sceneName);
         }
 
-        internal static void Start(MonoBehaviour owner, IEnumerator steps)
+        internal static void Start(IEnumerator steps)
         {
-            Routine routine = new Routine { owner = owner, steps = steps };
+            Routine routine = new Routine { steps = steps };
             if (Step(routine))
                 routines.Add(routine);
         }
@@ -235,8 +235,7 @@ namespace UnityEngine
         // Runs a coroutine to its next yield; false once it has ended.
         static bool Step(Routine routine)
         {
-            bool more = false;
-            Guard(() => more = routine.steps.MoveNext());
+            bool more = routine.steps.MoveNext();
             routine.steppedIn = frame;
             routine.wakeAt = routine.steps.Current is WaitForSeconds wait ? now + wait.seconds - 1e-6 : double.MinValue;
             return more;
@@ -268,33 +267,18 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Runs frames for that much game time at a timeScale of 1, or until the game quits.</summary>
+        /// <summary>Runs frames for that many seconds (game time at a timeScale of 1), or until the game quits.</summary>
         public static void Run(float seconds)
         {
-            for (int frame = 0; frame < Math.Round(seconds / frameLength) && !quit; frame++)
+            for (int step = 0; step < Math.Round(seconds / frameLength) && !quit; step++)
                 RunFrame();
         }
 
         static IEnumerable<MonoBehaviour> Live() =>
             behaviours.ToArray().Where(b => b.enabled && b.gameObject.activeInHierarchy);
 
-        static void Call(MonoBehaviour b, string method)
-        {
-            MethodInfo m = b.GetType().GetMethod(method, Flags, Type.EmptyTypes);
-            if (m != null)
-                Guard(() => m.Invoke(b, null));
-        }
-
-        // As Unity does, an exception in a script is printed and the frame goes on.
-        static void Guard(Action action)
-        {
-            try { action(); }
-            catch (Exception e)
-            {
-                Exception cause = e is TargetInvocationException ? e.InnerException : e;
-                Console.WriteLine(cause.GetType().Name + ": " + cause.Message + cause.StackTrace?.Split('\n').FirstOrDefault());
-            }
-        }
+        static void Call(MonoBehaviour b, string method) =>
+            b.GetType().GetMethod(method, Flags, Type.EmptyTypes)?.Invoke(b, null);
     }
 }
 
