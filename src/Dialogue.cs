@@ -59,6 +59,7 @@ public class Dialogue : MonoBehaviour
                 if (texts[i].tag == "SceneChange")
                 {
                     Debug.Log("Changing scene...");
+                    dialogueActive = false;
                     StartCoroutine("NextScene");
                 }
                 else if (texts[i].tag == "EnviroChange")

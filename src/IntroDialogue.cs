@@ -47,9 +47,13 @@ public class IntroDialogue : MonoBehaviour
             if (i == texts.Length - 1)
             {
                 StartCoroutine("NextScene");
+                enabled = false;
             }
+            else
+            {
                 nextSentence();
                 StartCoroutine("playText");
+            }
         }
         if (Input.GetButtonDown("Submit") && inProgress == true)
         {

@@ -24,7 +24,8 @@ public class MusicTech : MonoBehaviour
 
     /// <summary>
     /// Static, so every MusicTech instance shares it and it lasts across scene loads.
-    /// EndMusicTechnique resets it to 0 so the next run starts from zero.
+    /// EndMusicTechnique and MusicTechnique reset it to 0, so each run starts from zero even after
+    /// a press in the second after an end.
     /// </summary>
     private static int counter = 0;
     private static int max = 5;
@@ -74,9 +75,15 @@ public class MusicTech : MonoBehaviour
     {
         Debug.Log("Start music exercise");
         // Cleared at the start so that leaving early through the exit button reports a quit, not a
-        // success left over from an earlier run.
+        // success left over from an earlier run. The sounds and buttons of an earlier run come back.
         success = false;
+        counter = 0;
+        soundsOn = true;
         MusicButtons.SetActive(true);
+        foreach (Button button in MusicButtons.GetComponentsInChildren<Button>())
+        {
+            button.interactable = true;
+        }
         scriptHolder.GetComponent<GlobalVars>().EventName = "music";
         scriptHolder.GetComponent<Dialogue>().dialogueActive = false;
         text.SetActive(false);

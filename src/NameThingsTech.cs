@@ -70,9 +70,9 @@ public class NameThingsTech : MonoBehaviour
 
     public void Update()
     {
-        // Return submits only while EventName is "namethings", that is, from NameTechnique until
-        // Delay clears it.
-        if (scriptHolder.GetComponent<GlobalVars>().EventName == "namethings" && Input.GetKeyDown(KeyCode.Return))
+        // Return submits only while EventName is "namethings" and the exit button is shown, that is,
+        // from NameTechnique until the exercise ends.
+        if (scriptHolder.GetComponent<GlobalVars>().EventName == "namethings" && exitButton.activeSelf && Input.GetKeyDown(KeyCode.Return))
         {
             submitWord();
         }
@@ -190,6 +190,7 @@ public class NameThingsTech : MonoBehaviour
             endText.GetComponent<TextMeshProUGUI>().text = quitTexts[UnityEngine.Random.Range(0, 5)];
         }
         enviroScript.UpdateState();
+        exitButton.SetActive(false);
         StartCoroutine("Delay");
     }
 
@@ -203,7 +204,6 @@ public class NameThingsTech : MonoBehaviour
         {
             shownTexts[n].SetActive(false);
         }
-        exitButton.SetActive(false);
         endText.SetActive(true);
         arrow.SetActive(true);
         scriptHolder.GetComponent<GlobalVars>().EventName = "";

@@ -59,9 +59,9 @@ public class PhotoButton : MonoBehaviour
 
     public System.Collections.IEnumerator ByePhoto()
     {
+        photoUp = false;
         anim.Play("PhotoSpinOut");
         yield return new WaitForSeconds(1f);
-        photoUp = false;
         photo.SetActive(false);
         // Success is checked only after the photo leaves, so the fifth photo is seen before the
         // closing line appears.

@@ -67,9 +67,14 @@ public class WalkTech : MonoBehaviour
     {
         Debug.Log("Start walk exercise");
         success = false;
+        counter = 0;
         // Setting EventName to "walk" here also makes NoteHandler lock the note until Delay clears
         // it.
         PhotoButtons.SetActive(true);
+        foreach (Button button in PhotoButtons.GetComponentsInChildren<Button>())
+        {
+            button.interactable = true;
+        }
         scriptHolder.GetComponent<GlobalVars>().EventName = "walk";
         scriptHolder.GetComponent<Dialogue>().dialogueActive = false;
         text.SetActive(false);

@@ -59,6 +59,11 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault();
 
+        /// <summary>This object's components of that type and those of its active children, as in Unity.</summary>
+        public T[] GetComponentsInChildren<T>() where T : class =>
+            components.OfType<T>().Concat(Enumerable.Range(0, transform.childCount).Select(c => transform.GetChild(c).gameObject)
+                .Where(child => child.activeSelf).SelectMany(child => child.GetComponentsInChildren<T>())).ToArray();
+
         public T AddComponent<T>() where T : Component, new()
         {
             T component = new T { gameObject = this };

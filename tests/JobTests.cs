@@ -204,6 +204,11 @@ public class JobTests
         Assert.Equal(1, Play.Room);
         Assert.True(Play.Shown("EndText"));
         Assert.False(Play.Get<AudioSource>("Sound1").isPlaying);
+
+        Play.Do("", "click NoteButton", "click Listening", "click Sound1");
+        Assert.True(Play.Get<AudioSource>("Sound1").isPlaying);
+        Play.Do("click Sound2", "click Sound3", "click Sound4", "click Sound5");
+        Assert.Equal(2, Play.Room);
     }
 
     [Fact]
@@ -269,12 +274,14 @@ public class JobTests
             Assert.True(Play.Get<AudioSource>("CameraSound").isPlaying);
             Assert.True(Play.Shown("Photo" + p + "/Picture"));
             Assert.True(Play.Locked("Photo" + p));
-            Play.Do("");
+            Play.Do(p < 5 ? "" : "hold 0.5");
         }
-        Play.Do("wait 2");
+        Play.Do("", "wait 0.6");
         Assert.False(Play.Shown("Photo5/Picture"));
         Assert.Equal(5, Play.Get<WalkTech>("/Canvas/Note").counter);
         Assert.True(Play.Shown("EndText"));
+        Play.Do("", "wait 1");
+        Assert.False(Play.Shown("EndText"));
     }
 
     [Fact]
