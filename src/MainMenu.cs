@@ -33,7 +33,7 @@ public class MainMenu : MonoBehaviour
 	{
 		yield return new WaitForSeconds(1);
 		fader.SetActive(true);
-		yield return new WaitForSeconds(2);;
+		yield return new WaitForSeconds(2);
 		SceneManager.LoadScene("Introduction");
 	}
 
