@@ -18,12 +18,12 @@ public class EnviroState : MonoBehaviour
         }
     }
 
-    public void AdjustRoom(int mnum)
+    public void AdjustRoom(int modifierNum)
     {
         Debug.Log("Adjusting Room");
-        if (mnum + roomState <= 3 && mnum + roomState >= 0)
+        if (modifierNum + roomState <= 3 && modifierNum + roomState >= 0)
         {
-            roomState = roomState + mnum;
+            roomState = roomState + modifierNum;
         }
         
     }
