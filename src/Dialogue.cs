@@ -140,8 +140,7 @@ public class Dialogue : MonoBehaviour
       yield return new WaitForSeconds(1.5f);
       currentBG.SetActive(false);
       newBG.SetActive(true);
-      Animator anim = fader.GetComponent<Animator>();
-      anim.Play("FadeOut");
+      fader.GetComponent<Animator>().Play("FadeOut");
       yield return new WaitForSeconds(1.5f);
       fader.SetActive(false);
     }

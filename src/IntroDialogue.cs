@@ -117,8 +117,7 @@ public class IntroDialogue : MonoBehaviour
       yield return new WaitForSeconds(1.5f);
       carScene.SetActive(false);
       therapyScene.SetActive(true);
-      Animator anim = fader.GetComponent<Animator>();
-      anim.Play("FadeOut");
+      fader.GetComponent<Animator>().Play("FadeOut");
       yield return new WaitForSeconds(1.5f);
       fader.SetActive(false);
     }
