@@ -89,7 +89,7 @@ public class NameThingsTech : MonoBehaviour
         activator.SetActive(true);
         // Takes the first five children of VisibleTexts as the display slots, so that object needs
         // at least five children.
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < max; i++)
         {
             shownTexts[i] = textparent.transform.GetChild(i).gameObject;
         }
@@ -200,7 +200,7 @@ public class NameThingsTech : MonoBehaviour
         // Runs one second after the end, so the fifth word stays visible briefly before the slots
         // close.
         activator.SetActive(false);
-        for (int n = 0;  n < 5; n++)
+        for (int n = 0;  n < max; n++)
         {
             shownTexts[n].SetActive(false);
         }
